@@ -58,7 +58,7 @@ namespace RenoveString
                         {
                             File.Delete(newfile);
                         }
-                        StreamWriter sw = new StreamWriter(newfile, true, Encoding.ASCII);
+                        StreamWriter sw = new StreamWriter(newfile, true, new UTF8Encoding(false));
                         sw.Write(newstr);
                         sw.Close();
                         // The temp file takes the original's place and the original is kept as

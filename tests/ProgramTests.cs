@@ -34,10 +34,10 @@ public class ProgramTests
     [Fact]
     public void Cut_RemovesFromStartUpToEndAndKeepsBackup()
     {
-        var path = Write("xxSTART\r\nabcEND tail END");
+        var path = Write("xxSTART\r\nabcEND tail café 日本 END");
         Assert.Equal("find \nFinish.\n", Run(@"START\r\n", "END", path));
-        Assert.Equal("xxEND tail END", File.ReadAllText(path));
-        Assert.Equal("xxSTART\r\nabcEND tail END", File.ReadAllText(path + ".backup"));
+        Assert.Equal("xxEND tail café 日本 END", File.ReadAllText(path));
+        Assert.Equal("xxSTART\r\nabcEND tail café 日本 END", File.ReadAllText(path + ".backup"));
     }
 
     [Fact]
