@@ -14,7 +14,7 @@ namespace RenoveString
         {
             if (args.Length != 3)
             {
-                string version = "Ver：" + FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion.ToString();
+                string version = "Ver：" + FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
                 Console.WriteLine("RemoveString.exe"+version);
                 Console.WriteLine("Usage: RemoveString.exe Start_String End_String FileName");
             }
